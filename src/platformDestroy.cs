@@ -19,7 +19,10 @@ public class PlatformDestroy : MonoBehaviour
     }
 
     // OnEnable is called when the object becomes enabled
-    void OnEnable() { }
+    void OnEnable() {
+        // The platform goes time_to_destroy seconds after it appears.
+        Invoke("Destroy", time_to_destroy);
+    }
 
     // Update is called once per frame
     void Update() {
