@@ -93,11 +93,12 @@ public class Player : MonoBehaviour {
         // Set `m_Grounded` to true if the 'Ground' is touched... else false.
         // For accuraccy
         m_Grounded = m_Collider.IsTouchingLayers(LayerMask.GetMask("Ground"));
-        // Jump intent is only taken from the button while grounded, so holding it in the air never
-        // queues a jump.
+        // Jump intent is only taken from the button or a touch while grounded, so holding either in
+        // the air never queues a jump.
         if (m_Grounded) {
             rb2D.gravityScale = 1;
             m_Jump = jumpButtonPress;
+            touch();
         } else {
             // Disable jumping in air.
             m_Jump = false;

@@ -20,6 +20,8 @@ namespace UnityEngine
             PlayerPrefs.values.Clear();
             Input.touches = new Touch[0];
             Application.hasQuit = false;
+            // The same scene plays the same way each time.
+            Random.generator = new System.Random(1);
         }
 
         // One frame of 1/50 s: OnEnable and Start, FixedUpdate, physics, Update, then the invokes that are due.

@@ -90,7 +90,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        internal static System.Random generator;
 
         // The maximum is left out.
         public static int Range(int min, int max) => generator.Next(min, max);
