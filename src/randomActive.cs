@@ -8,6 +8,7 @@ public class randomActive : MonoBehaviour
     public bool isRandom; // Check to see if objects are randomly generated
     Color disabled;
     Color notDisabled;
+    bool hidden; // OnEnable's random choice, which FixedUpdate keeps
     // Start is called before the first frame update
     void Start()
     {
@@ -31,6 +32,7 @@ public class randomActive : MonoBehaviour
             if (isRandom) {
                 // Randomly generate a number between 0 and 10
                 int ran = UnityEngine.Random.Range(0, 10);
+                hidden = ran < 1;
                 // Range(0, 10) returns 0 to 9, so about one spike in ten starts hidden.
                 if (ran < 1) {
                     // Set spikes to be inactive within this random range.
@@ -50,13 +52,12 @@ public class randomActive : MonoBehaviour
         {
             // Manage spikes to turn off when easy mode is initiated.
         if (levelManager.easyMode == true) {
-            // This runs every physics step and overwrites the random choice from OnEnable, so
-            // spikes hidden there are shown again outside easy mode.
             this.gameObject.GetComponent<SpriteRenderer>().enabled = false;
             this.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
         } else {
-            this.gameObject.GetComponent<SpriteRenderer>().enabled = true;
-            this.gameObject.GetComponent<PolygonCollider2D>().enabled = true;
+            // Outside easy mode only the spikes that OnEnable did not hide are shown.
+            this.gameObject.GetComponent<SpriteRenderer>().enabled = !hidden;
+            this.gameObject.GetComponent<PolygonCollider2D>().enabled = !hidden;
         }
         
         // Manage spikes to change color when learn mode is active to showcase it's inactivity 
