@@ -14,19 +14,12 @@ public class PlayerTests
         return scene;
     }
 
-    // Brings a shown spike of the last platform onto the player, so that their contact begins.
+    // Brings a shown spike of the platform in play onto the player, so that their contact begins.
     internal static void spikeHit(Scene scene, int index = 0)
     {
-        Transform spike = spikes().Where(s => s.GetComponent<PolygonCollider2D>().enabled).ElementAt(index);
+        Transform spike = Object.FindObjectsOfType<PolygonCollider2D>().Where(c => c.enabled).ElementAt(index).transform;
         spike.position = scene.player.transform.position;
         Engine.Frame();
-    }
-
-    internal static Transform[] spikes()
-    {
-        Transform[] spikes = new Transform[levelManager.lastPlatform.transform.childCount];
-        for (int i = 0; i < spikes.Length; i++) spikes[i] = levelManager.lastPlatform.transform.GetChild(i);
-        return spikes;
     }
 
     static int played(Component source, AudioClip clip) => source.GetComponent<AudioSource>().played.Count(c => c == clip);

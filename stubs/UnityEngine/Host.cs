@@ -39,9 +39,9 @@ namespace UnityEngine
                 behaviour.started = true;
                 behaviour.send("Start");
             }
-            foreach (MonoBehaviour behaviour in behaviours().Where(b => b.awake)) if (behaviour.runs) behaviour.send("FixedUpdate");
+            foreach (MonoBehaviour behaviour in behaviours()) if (behaviour.runs) behaviour.send("FixedUpdate");
             Physics2D.step();
-            foreach (MonoBehaviour behaviour in behaviours().Where(b => b.awake)) if (behaviour.runs) behaviour.send("Update");
+            foreach (MonoBehaviour behaviour in behaviours()) if (behaviour.runs) behaviour.send("Update");
             foreach (var invoke in invokes.Where(i => i.Item3 <= Time.time + 0.0001f).ToList())
             {
                 invokes.Remove(invoke);
