@@ -169,7 +169,7 @@ public class Player : MonoBehaviour {
             RaycastHit2D hit = Physics2D.Raycast(touchPos,Vector2.zero);
             if (levelManager.isPlaying) {
                 // Each checkmark represents a checker for the touch to help with various functions and conditions.
-                if (touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Began && (levelManager.lives > 0)) {
+                if ((touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Began) && (levelManager.lives > 0)) {
                     m_Jump = true;
                 }
             }

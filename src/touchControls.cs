@@ -105,7 +105,7 @@ public class touchControls : MonoBehaviour
         Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
         Vector2 touchPos = new Vector2(touchPosition.x, touchPosition.y);
         RaycastHit2D hit = Physics2D.Raycast(touchPos,Vector2.zero);
-        if (hit.collider.IsTouchingLayers(LayerMask.GetMask("UI"))) {
+        if (hit.collider != null && hit.collider.IsTouchingLayers(LayerMask.GetMask("UI"))) {
             
         }
     }
@@ -115,7 +115,8 @@ public class touchControls : MonoBehaviour
         Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Vector2 touchPos = new Vector2(touchPosition.x, touchPosition.y);
         RaycastHit2D collider = Physics2D.Raycast(touchPos,Vector2.zero);
-        if (collider.collider.GetComponent<BoxCollider2D>().IsTouchingLayers(LayerMask.GetMask("UI"))) {
+        BoxCollider2D box = collider.collider != null ? collider.collider.GetComponent<BoxCollider2D>() : null;
+        if (box != null && box.IsTouchingLayers(LayerMask.GetMask("UI"))) {
             
         }
     }

@@ -164,5 +164,10 @@ public class WorldTests
         Assert.Equal(Mathf.Sqrt(32), controls.blockB.localScale.x, 3);
         controls.playTouchAudio();
         Assert.Single(controls.GetComponent<AudioSource>().played, controls.touchAudio);
+        // A touch or click on empty space hits no collider.
+        Input.touches = new[] { new Touch { position = new Vector2(Screen.width, Screen.height) } };
+        Input.mousePosition = new Vector3(Screen.width, Screen.height, 0);
+        controls.touchCast();
+        controls.mouseCast();
     }
 }
