@@ -131,8 +131,7 @@ public class Player : MonoBehaviour {
     void Explode() {
         // The particle system is moved before the player is disabled so the explosion plays where
         // the player was.
-        Vector3 context = this.transform.position;
-        explode.transform.position = context;
+        explode.transform.position = this.transform.position;
         // Invoke still fires after the object is deactivated, so startAttractor runs two seconds
         // later.
         this.gameObject.SetActive(false);
@@ -215,9 +214,7 @@ public class Player : MonoBehaviour {
                     TextMesh textMesh = text.GetComponent<TextMesh>();
                     textMesh.text = "b--";
                     textMesh.characterSize = 0.5f;
-                    Color temp;
-                    temp = new Color(241.0f/255.0f, 69.0f/255.0f, 54.0f/255.0f);
-                    textMesh.color = temp;
+                    textMesh.color = new Color(241.0f/255.0f, 69.0f/255.0f, 54.0f/255.0f);
                     // Defense is subtracted from damage, so a Defense above the roll adds blox;
                     // the clamp below only guards the lower bound.
                     levelManager.blox -= (damageTaken - levelManager.Defense);

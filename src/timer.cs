@@ -50,13 +50,12 @@ public class timer : MonoBehaviour
             // Calculates a position between the points specified by current and target,
             // clamped so the distance moved is no greater than maxDistanceDelta.
             
-            var dstTraveled = 
+            // Step is deltaTime × √2 × 0.707 ≈ deltaTime, so recovery from 0 to 1 takes about one
+            // second.
+            scoreVector = 
                 Vector3.MoveTowards(scoreVector, 
                     new Vector3(1, 1, 1), 
                     Time.deltaTime * Mathf.Sqrt(2.0f) * 0.707f);
-            // Step is deltaTime × √2 × 0.707 ≈ deltaTime, so recovery from 0 to 1 takes about one
-            // second.
-            scoreVector = dstTraveled;
             // Update the playtime variable
             playTime += Time.deltaTime * scoreVector.x * Mathf.Sqrt(2.0f);
             // Totally want to make sure time is stopped when relaxed otherwise just let it be.
