@@ -22,7 +22,7 @@ public class touchControls : MonoBehaviour
         audioSource = GetComponent<AudioSource>();
 
         // Shared margin added to every button offset.
-        float buttonEdiff = 2;
+        float buttonMargin = 2;
         // Setting up color definitions for learning mode
         disabled = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         notDisabled = new Color(1f, 1f, 1f, 1f);
@@ -31,28 +31,28 @@ public class touchControls : MonoBehaviour
         
         // Setting up points for menu based on camera
         Vector2 uRpoint = new Vector2(1, 0);
-        // Viewport (0,0) is bottom left and (0,1) top left; "middlePoint" is the top left corner.
+        // Viewport (0,0) is bottom left and (0,1) top left.
         Vector2 lLPoint = new Vector2(0.0f, 0);
-        Vector2 middlePoint = new Vector2(0, 1);
+        Vector2 uLPoint = new Vector2(0, 1);
         
         // Setting up points for menu based on camera
         Vector2 worldUR = camera.ViewportToWorldPoint(uRpoint);
         Vector2 worldLL = camera.ViewportToWorldPoint(lLPoint);
-        Vector2 worldMiddle = camera.ViewportToWorldPoint(middlePoint);
+        Vector2 worldUL = camera.ViewportToWorldPoint(uLPoint);
         
 
         // Setting up buttons in relevant world points
-        exitButton.position = new Vector3(worldMiddle.x + 3.5f + buttonEdiff, worldMiddle.y - buttonEdiff, -3);
-        relaxButton.position = new Vector3(worldMiddle.x + 6.0f + buttonEdiff, worldMiddle.y - buttonEdiff, -3);
-        learnButton.position = new Vector3(worldMiddle.x + 8.5f + buttonEdiff, worldMiddle.y - buttonEdiff, -3);
+        exitButton.position = new Vector3(worldUL.x + 3.5f + buttonMargin, worldUL.y - buttonMargin, -3);
+        relaxButton.position = new Vector3(worldUL.x + 6.0f + buttonMargin, worldUL.y - buttonMargin, -3);
+        learnButton.position = new Vector3(worldUL.x + 8.5f + buttonMargin, worldUL.y - buttonMargin, -3);
         // Placed at three quarters up the screen; starts at zero scale and grows only while
         // playing.
         blockB.position = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.75f, 1));
         blockB.localScale = new Vector3(0, 0, 0);
         
         // Move buttons spatially.
-        goButton.position = new Vector3(worldLL.x + 3.5f + buttonEdiff, worldUR.y + 2.5f, Camera.main.transform.position.z + 1);
-        jumpButton.position = new Vector3(worldUR.x - 3.5f - buttonEdiff, worldUR.y + 2.5f, Camera.main.transform.position.z + 1);  
+        goButton.position = new Vector3(worldLL.x + 3.5f + buttonMargin, worldUR.y + 2.5f, Camera.main.transform.position.z + 1);
+        jumpButton.position = new Vector3(worldUR.x - 3.5f - buttonMargin, worldUR.y + 2.5f, Camera.main.transform.position.z + 1);  
 
         // Adjust Button Sizes
         float newScale = Camera.main.orthographicSize * 2 * Screen.width / Screen.height / 40;
@@ -114,8 +114,8 @@ public class touchControls : MonoBehaviour
     public void mouseCast() {
         Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Vector2 touchPos = new Vector2(touchPosition.x, touchPosition.y);
-        RaycastHit2D collider = Physics2D.Raycast(touchPos,Vector2.zero);
-        BoxCollider2D box = collider.collider != null ? collider.collider.GetComponent<BoxCollider2D>() : null;
+        RaycastHit2D hit = Physics2D.Raycast(touchPos,Vector2.zero);
+        BoxCollider2D box = hit.collider != null ? hit.collider.GetComponent<BoxCollider2D>() : null;
         if (box != null && box.IsTouchingLayers(LayerMask.GetMask("UI"))) {
             
         }
