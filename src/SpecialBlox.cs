@@ -88,14 +88,14 @@ public class SpecialBlox : MonoBehaviour
                 // Adjusts the movement speed based on the player's condition regardless.
                 // The found condition adds about a second of reaction time to the player
                 // while incorporating the collectable behavior to adjust accordingly.
-                float timeScale = 60;
+                float speed = 60;
                 // Increase the speed when player dies para queue effects lololol
                 if (levelManager.lives == 0) {
                     // Ten times faster after death, 75 to 300 units per second.
-                    timeScale *= 10;
+                    speed *= 10;
                 }
                 
-                transform.position = Vector3.MoveTowards(transform.position, player.position, Time.deltaTime * timeScale / dist);
+                transform.position = Vector3.MoveTowards(transform.position, player.position, Time.deltaTime * speed / dist);
 
             }
         }
